@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class Main_Menu : MonoBehaviour
+{
+    public virtual void OnMouseEnter()
+    {
+        // Uses the renderer's material instance, so the yellow hover tint applies only to this
+        // item and not to other objects sharing the material.
+        GetComponent<Renderer>().material.color = Color.yellow;
+    }
+
+    public virtual void OnMouseExit()
+    {
+        GetComponent<Renderer>().material.color = Color.white;
+    }
+
+    public virtual void OnMouseUp()
+    {
+        bool a = true;
+        // Only a true quit flag quits; otherwise the named action is invoked by string lookup at
+        // run time.
+        if (quit == a)
+        {
+            Application.Quit();
+        }
+
+        else   UnityRuntimeServices.Invoke(typeof(Application), "startClip", new object[]{}, typeof(MonoBehaviour));
+    }
+
+    public virtual void Update()
+    {
+        // GetKey fires every frame while held, so Escape quits from any state.
+        if (Input.GetKey(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public bool quit;
+    public AnimationClip dimapidor;
+}
