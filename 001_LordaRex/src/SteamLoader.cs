@@ -47,6 +47,7 @@ public class SteamLoader : MonoBehaviour
             _requestedStats = SteamUserStats.RequestCurrentStats();
         }
 
+        AchievementManager.Update();
     }
 
 
