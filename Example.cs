@@ -14,6 +14,7 @@ public class Example
 
         var item = new GameObject();
         item.AddComponent<Renderer>();
+        item.AddComponent<ClipStarter>();
         item.AddComponent<Main_Menu>().quit = args.Length > 0 && args[0] == "quit";
 
         Time.deltaTime = 0.5f;
@@ -29,5 +30,14 @@ public class Example
             steam.SendMessage("Update");
             item.SendMessage("Update");
         }
+    }
+}
+
+// Plays the part of the game's script on the menu item that answers startClip.
+public class ClipStarter : MonoBehaviour
+{
+    void startClip()
+    {
+        Debug.Log("startClip");
     }
 }

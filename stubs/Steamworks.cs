@@ -64,18 +64,23 @@ namespace Steamworks
     public class Callback<T>
     {
         static readonly List<Action<T>> _handlers = new List<Action<T>>();
+        Action<T> _handler;
 
+        // Each handle stays registered until it is disposed.
         public static Callback<T> Create(Action<T> handler)
         {
-            // Creating one again for the same handler replaces the handle, so it is called once.
-            _handlers.Remove(handler);
             _handlers.Add(handler);
-            return new Callback<T>();
+            return new Callback<T> { _handler = handler };
+        }
+
+        public void Dispose()
+        {
+            _handlers.Remove(_handler);
         }
 
         internal static void Dispatch(T callback)
         {
-            foreach (var handler in _handlers)
+            foreach (var handler in _handlers.ToArray())
             {
                 handler(callback);
             }

@@ -144,10 +144,5 @@ namespace UnityEngine
             Debug.Log("Application.Quit");
             QuitRequested = true;
         }
-
-        public static void startClip()
-        {
-            Debug.Log("Application.startClip");
-        }
     }
 }

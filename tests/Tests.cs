@@ -38,7 +38,7 @@ public class MenuTests
         var output = Start.Run(Start.EmptyDirectory(), "OnMouseEnter\nOnMouseExit\nOnMouseUp\nEscape\nOnMouseEnter\n");
 
         Assert.Equal("RGBA(1, 1, 0, 1)\nRGBA(1, 1, 1, 1)\nRequestStats - failed, k_EResultFail\n"
-            + "Application.startClip\nRGBA(1, 1, 1, 1)\nApplication.Quit\n", output);
+            + "startClip\nRGBA(1, 1, 1, 1)\nApplication.Quit\n", output);
     }
 
     [Fact]

@@ -70,6 +70,10 @@ public class AchievementManager
             }
         }
 
+        if (_userAchievementStored != null)
+        {
+            _userAchievementStored.Dispose();
+        }
         // Create our callback handle for Steam Stats and Achievements.
         _userAchievementStored = Callback<UserAchievementStored_t>.Create(OnAchievementStored);
 

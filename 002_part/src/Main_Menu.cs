@@ -20,14 +20,14 @@ public class Main_Menu : MonoBehaviour
     public virtual void OnMouseUp()
     {
         bool a = true;
-        // Only a true quit flag quits; otherwise the named action is invoked by string lookup at
-        // run time.
+        // Only a true quit flag quits; otherwise the named action is sent by name to the item's
+        // scripts.
         if (quit == a)
         {
             Application.Quit();
         }
 
-        else   UnityRuntimeServices.Invoke(typeof(Application), "startClip", new object[]{}, typeof(MonoBehaviour));
+        else   gameObject.SendMessage("startClip");
     }
 
     public virtual void Update()
