@@ -80,7 +80,7 @@ namespace Steamworks
 
         internal static void Dispatch(T callback)
         {
-            foreach (var handler in _handlers.ToArray())
+            foreach (var handler in _handlers)
             {
                 handler(callback);
             }
