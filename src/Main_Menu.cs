@@ -19,10 +19,9 @@ public class Main_Menu : MonoBehaviour
 
     public virtual void OnMouseUp()
     {
-        bool a = true;
         // Only a true quit flag quits; otherwise the named action is sent by name to the item's
         // scripts.
-        if (quit == a)
+        if (quit)
         {
             Application.Quit();
         }
