@@ -47,10 +47,9 @@ public class AchievementManager
 
         // grab currently unlocked achievements from Steam server
         bool achieved = false;
-        int i;
         // Scans Ach1..Ach12740 and stops at the first locked one. Names that fail to resolve are
         // skipped. If none is locked, _currentId keeps its previous value.
-        for (i = MinId; i <= MaxId; i++)
+        for (int i = MinId; i <= MaxId; i++)
         {
             var achieveName = AchievementBaseName + i;
             var steamSuccess = SteamUserStats.GetAchievement(achieveName, out achieved);
